@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using TouchScript.Gestures.TransformGestures;
 
 /// <summary>
 /// Horse controller: joystick and swipe steering, energy drain and refill, jump collider swaps, and
@@ -573,12 +572,12 @@ cmotor.enabled=true;
 		StaticVariables.quest [3] = 0;
 		StaticVariables.quest [4] = 0;
 		Application.LoadLevel (Application.loadedLevel);
-		GssAdSdk.MelrovikAds.getInterestitial("MainMenu","pictureZone");
+		GssAdSdk.TenlogixAds.getInterestitial("MainMenu","pictureZone");
 	}
 	public void mainmenu()
 	{
 		Application.LoadLevel ("TigerSelection");
 
-		GssAdSdk.MelrovikAds.getInterestitial("MainMenu","pictureZone");
+		GssAdSdk.TenlogixAds.getInterestitial("MainMenu","pictureZone");
 	}
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System.Collections;
 
-using TouchScript.Gestures.TransformGestures;
 
 
 

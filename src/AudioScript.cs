@@ -4,7 +4,7 @@ using UnityEngine;
 /// Creates one AudioSource per clip on this object and plays them by numeric code through
 /// playMusic.
 /// </summary>
-public class AudioListenerScript : MonoBehaviour {
+public class AudioScript : MonoBehaviour {
 
     public AudioClip HowlingClip;
 	public AudioClip DeathClip;
