@@ -347,10 +347,9 @@ public class gameLogic : MonoBehaviour {
 				one.SetActive (false);
 			}
 
-			// The sliders are looked up again every frame; "waterSlider" here differs from the
-			// "water" name used in Start.
+			// The sliders are looked up again every frame, under the same names as in Start.
 			if (canvs.activeSelf) {
-				drinkSilder = GameObject.Find ("waterSlider").GetComponent<Slider> ();
+				drinkSilder = GameObject.Find ("water").GetComponent<Slider> ();
 				drinkSilder.interactable = false;
 				eatSlider = GameObject.Find ("food").GetComponent<Slider> ();
 				eatSlider.interactable = false;
