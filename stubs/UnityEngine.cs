@@ -277,7 +277,7 @@ namespace UnityEngine
 
 		static float Degrees (float radians) {
 			float d = radians * 180 / MathF.PI % 360;
-			return d < 0 ? d + 360 : d;
+			return d <= 0 ? (d + 360) % 360 : d;
 		}
 	}
 

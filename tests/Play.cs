@@ -16,20 +16,24 @@ public abstract class Play : IDisposable {
 	readonly TextWriter console = Console.Out;
 	protected readonly StringWriter output = new StringWriter ();
 
-	protected Play (int horse = 1, int health = 0) {
+	protected Play () {
 		Console.SetOut (output);
-		Host.ClearPrefs ();
-		if (health > 0)
-			PlayerPrefs.SetInt ("health_level", health);
 		foreach (var field in typeof (StaticVariables).GetFields ())
 			field.SetValue (null, field.FieldType.IsValueType ? Activator.CreateInstance (field.FieldType) : null);
 		StaticVariables.quest = new int[5];
 		StaticVariables.soundsEnabled = true;
-		StaticVariables.TigerID = horse;
 		Input.held.Clear ();
 		Input.fingers.Clear ();
 		Host.Tilt (0);
 		Host.Platform (RuntimePlatform.LinuxPlayer);
+		Begin ();
+	}
+
+	// Loads the game scene for that horse, with that saved health.
+	protected static void Begin (int horse = 1, int health = 0) {
+		Host.ClearPrefs ();
+		PlayerPrefs.SetInt ("health_level", health);
+		StaticVariables.TigerID = horse;
 		Host.Load ("Game");
 	}
 
