@@ -284,7 +284,7 @@ namespace UnityEngine
 	public class Renderer : Component { public Material material = new Material (); }
 	public class Rigidbody : Component { public Vector3 velocity, angularVelocity; }
 
-	// Colliders are tested as boxes along the world axes, their centres turned with the object.
+	// Colliders are tested as boxes along the world axes, each holding the collider turned with its object.
 	public class Collider : Component {
 		public bool enabled = true;
 		internal virtual bool trigger => false;
@@ -292,10 +292,12 @@ namespace UnityEngine
 		internal virtual N.Vector3 half => N.Vector3.Zero;
 
 		internal bool Touches (Collider other) {
-			var gap = N.Vector3.Abs (Centre () - other.Centre ()) - half - other.half;
+			var gap = N.Vector3.Abs (Centre () - other.Centre ()) - Extent () - other.Extent ();
 			return (trigger || other.trigger) && gap.X < 0 && gap.Y < 0 && gap.Z < 0;
 		}
 		N.Vector3 Centre () => transform.position.V + transform.TransformDirection (middle).V;
+		N.Vector3 Extent () => new[] { N.Vector3.UnitX, N.Vector3.UnitY, N.Vector3.UnitZ }
+			.Aggregate (N.Vector3.Zero, (sum, axis) => sum + N.Vector3.Abs (N.Vector3.Transform (axis * half, transform.Rot)));
 	}
 
 	public class BoxCollider : Collider {
