@@ -51,7 +51,7 @@ public static class GameScene {
 		Make ("polySurface8", parent: horse).AddComponent<Renderer> ();
 		var inner = Make ("internal", 0, 3.2f, 0, horse);
 		inner.AddComponent<internalscript> ();
-		Box (inner, 1, 0.5f, 1, true);
+		Box (inner, 1, 0.5f, 2.5f, true);
 
 		var rival = Make ("horse_022 (1)", 365, 89.52f, -497.6f, tag: "justForRace");
 		rival.AddComponent<racinglogic> ().enabled = false;
