@@ -30,10 +30,8 @@ public class justforRacing : MonoBehaviour {
             distaceblocker = true;
             raceblocker.SetActive(true);
             level1= PlayerPrefs.GetInt("health_level");
-            // Below 50 energy the accept button is hidden, since accepting costs 50.
-            if (level1 < 50) {
-                raceokbtn.SetActive(false);
-            }
+            // The accept button shows from 50 energy and hides below it, since accepting costs 50.
+            raceokbtn.SetActive(level1 >= 50);
         }
         if (distace > 15)
         {
