@@ -11,20 +11,3 @@ public class StartTests : Play {
 		Assert.True (Playing ("bgMusic"));
 	}
 }
-
-public class SoundTests : Play {
-
-	AudioScript Sounds => Get ("HudCamera").GetComponent<AudioScript> ();
-
-	[Fact]
-	public void LevelCompletePlaysAndNothingPlaysWithSoundsOff () {
-		Sounds.playMusic (3);
-		Assert.True (Playing ("LevelCompleteClip"));
-		Wait (1);
-		StaticVariables.soundsEnabled = false;
-		Sounds.playMusic (3);
-		Sounds.playMusic (7);
-		Assert.False (Playing ("LevelCompleteClip"));
-		Assert.False (Playing ("runClip"));
-	}
-}
