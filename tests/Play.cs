@@ -26,6 +26,7 @@ public abstract class Play : IDisposable {
 		Input.fingers.Clear ();
 		Host.Tilt (0);
 		Host.Platform (RuntimePlatform.LinuxPlayer);
+		Time.timeScale = 1;
 		Begin ();
 	}
 
