@@ -55,7 +55,7 @@ namespace UnityEngine
 		public static IEnumerable<string> Playing () =>
 			World.objects.SelectMany (o => o.components.OfType<AudioSource> ()).Where (s => s.isPlaying).Select (s => s.clip.name);
 		public static IEnumerable<string> ShownUnder (string name) =>
-			World.objects.Where (o => o.activeInHierarchy && o.transform.parent != null && Under (o.transform, name)).Select (o => o.name);
+			World.objects.Where (o => o.activeInHierarchy && Under (o.transform, name)).Select (o => o.name);
 		static bool Under (Transform t, string name) => t.parent != null && (t.parent.gameObject.name == name || Under (t.parent, name));
 	}
 }
