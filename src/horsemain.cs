@@ -243,7 +243,7 @@ public class horsemain : MonoBehaviour  {
 				// Energy drains each frame while running and refills while not; a lower TigerID
 				// changes faster, so horse 1 tires three times as fast as horse 3. The rate is per
 				// frame, not per second.
-				if(isrunning){
+				if(isrunning && canv.activeSelf){
 				slider = GameObject.Find ("Energy").GetComponent<Slider> ();
 				slider.interactable=false;
 				if (StaticVariables.TigerID == 1) {

@@ -92,6 +92,15 @@ public class ControlTests : Play {
 	}
 
 	[Fact]
+	public void RunningWhileTheHudIsHiddenLeavesTheEnergyAlone () {
+		Host.Step ();
+		Get ("Canvas").SetActive (false);
+		Click ("ArabianHorse", "running");
+		Wait (1);
+		Assert.Equal (1f, Meter ("Energy"));
+	}
+
+	[Fact]
 	public void SpaceJumpsOnceWithTheCollidersRaisedAndTheMotorOffForTheClip () {
 		Host.Key (KeyCode.Space, true);
 		Wait (0.5);
