@@ -390,14 +390,15 @@ public class horsemain : MonoBehaviour  {
 		raceCamera.SetActive(true);
 	}
 	/// <summary>
-	/// Hides a coin for two seconds, then brings it back. coincheck is a single field, so a new
-	/// coin picked up within that time replaces the reference and the earlier coin can stay hidden.
+	/// Hides a coin for two seconds, then brings it back; each call keeps its own coin, so a new
+	/// coin picked up within that time doesn't leave the earlier one hidden.
 	/// </summary>
 	IEnumerator coinhide()
 	{
-		coincheck.SetActive (false);
+		GameObject coin = coincheck;
+		coin.SetActive (false);
 		yield return new WaitForSeconds (2);
-		coincheck.SetActive (true);
+		coin.SetActive (true);
 	}
 
 	void resumeSim()

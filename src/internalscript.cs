@@ -55,9 +55,10 @@ public class internalscript : MonoBehaviour {
 	}
 	IEnumerator coinhide()
 	{
-		coincheck.SetActive (false);
+		GameObject coin = coincheck;
+		coin.SetActive (false);
 		yield return new WaitForSeconds (2);
-		coincheck.SetActive (true);
+		coin.SetActive (true);
 	}
 	void resumeSim()
 	{

@@ -78,6 +78,22 @@ public class LionRunTests : Play {
 	}
 
 	[Fact]
+	public void TwoCoinsTakenWithinTwoSecondsBothComeBack () {
+		var coins = new GameObject[2];
+		for (int i = 0; i < 2; i++) {
+			coins [i] = new GameObject ("coin" + i) { tag = "coincollection" };
+			coins [i].AddComponent<BoxCollider> ().isTrigger = true;
+			coins [i].transform.position = At ("internal");
+			Wait (0.5);
+			Assert.False (coins [i].activeSelf);
+			coins [i].transform.position = Vector3.zero;
+		}
+		Assert.Equal (12, Health);
+		Wait (2);
+		Assert.True (coins [0].activeSelf && coins [1].activeSelf);
+	}
+
+	[Fact]
 	public void TouchingTheCoinDuringALionOfferStartsTheRun () {
 		Offer ("lionquest");
 		Get ("ArabianHorse").transform.rotation = Quaternion.Euler (0, 90, 0);
