@@ -126,9 +126,9 @@ public class horsemain : MonoBehaviour  {
 	}
 	/// <summary>
 	/// A swipe fires only once per touch: hasswiped stays true until the touch ends, so one long
-	/// drag jumps once.
+	/// drag jumps once. It runs once every frame, as a touch's Began and Ended last one frame only.
 	/// </summary>
-	void FixedUpdate()
+	void LateUpdate()
 	{
 		foreach (Touch touch in Input.touches)
 		{

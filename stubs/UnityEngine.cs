@@ -416,6 +416,9 @@ namespace UnityEngine
 			foreach (var coroutine in coroutines.ToArray ())
 				if (coroutine.Due)
 					coroutine.Step ();
+			foreach (var behaviour in list)
+				if (behaviour.live)
+					behaviour.Call ("LateUpdate");
 			if (queued is int level) {
 				queued = null;
 				Load (level);
