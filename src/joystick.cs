@@ -186,7 +186,8 @@ public class joystick : MonoBehaviour
 		else if(player.GetComponent<horsemain>().isJump)
 		{
 			StaticVariables.isHorseAnimatingJumporRearUp = true;
-			JumpButtonClickListener ();
+			if (!player.transform.GetComponent<CharacterMotor> ().inputJump)
+				JumpButtonClickListener ();
 		}
 		else if(distanceSpeed<0.03 || isMovingBackWard)
 		{

@@ -156,7 +156,9 @@ public class joystickmouse : MonoBehaviour {
 
         else if (player.GetComponent<horsemain>().isJump)
         {
-            JumpButtonClickListener();
+            // A jump already under way (inputJump set) plays through before another starts.
+            if (!player.transform.GetComponent<CharacterMotor>().inputJump)
+                JumpButtonClickListener();
 			mAudioScript.playMusic (4);
         }
         

@@ -47,6 +47,11 @@ public class ControlTests : Play {
 		Wait (2);
 		Assert.Equal (-527.03f, At ("ArabianHorse").z, 1);
 		Assert.Equal ("Trot", Clip ("ArabianHorse"));
+		Tap (KeyCode.A);
+		Wait (1.3);
+		Tap (KeyCode.A);
+		Wait (0.4);
+		Assert.Equal ("Jump", Clip ("ArabianHorse"));
 		Host.Touch (TouchPhase.Ended);
 		Wait (0.1);
 		Assert.Contains ("JoystickTouch", output.ToString ());
@@ -132,5 +137,9 @@ public class ControlTests : Play {
 		Tap (KeyCode.A);
 		Assert.Equal ("Jump", Clip ("ArabianHorse"));
 		Assert.True (Body.GetComponent<CharacterMotor> ().inputJump);
+		Wait (1.3);
+		Tap (KeyCode.A);
+		Wait (0.4);
+		Assert.Equal ("Jump", Clip ("ArabianHorse"));
 	}
 }
