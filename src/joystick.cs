@@ -88,6 +88,7 @@ public class joystick : MonoBehaviour
 						{
 							isJoyStickTouched = true;
 							touchToWatch=i;
+							fingerId = Input.GetTouch (i).fingerId;
 							break;
 						}
 						
@@ -116,9 +117,15 @@ public class joystick : MonoBehaviour
 			}
 		if (isJoyStickTouched && Input.touchCount > 0) 
 		{
-			// Any x on the screen passes this check, so the else branch never runs while a touch
-			// is held.
-			if (Input.GetTouch (0).position.x < Screen.width / 1)
+			// The watched finger is found again by its id, as the touch list closes up when
+			// another finger lifts.
+			touchToWatch = -1;
+			for (int i = 0; i < Input.touchCount; i++)
+				if (Input.GetTouch (i).fingerId == fingerId)
+					touchToWatch = i;
+			// Any x on the screen passes this check, so the else branch runs only once the
+			// watched finger is gone.
+			if (touchToWatch >= 0 && Input.GetTouch (0).position.x < Screen.width / 1)
 			{
 				joyTrans.position = moveJoyStick ();
 				

@@ -36,11 +36,15 @@ namespace UnityEngine
 		public static void Seed (int seed) => Random.source = new System.Random (seed);
 		public static void Platform (RuntimePlatform platform) => Application.platform = platform;
 
-		// One finger: put down (Began) or moved (Moved) to the pixel, or lifted (Ended).
-		public static void Touch (TouchPhase phase, float x = 0, float y = 0) {
-			var position = phase == TouchPhase.Ended && Input.fingers.Count > 0 ? Input.fingers [0].position : new Vector2 (x, y);
-			Input.fingers.Clear ();
-			Input.fingers.Add (new Touch { phase = phase, position = position });
+		// A finger (0 unless given): put down (Began) or moved (Moved) to the pixel, or lifted (Ended).
+		public static void Touch (TouchPhase phase, float x = 0, float y = 0, int finger = 0) {
+			int index = Input.fingers.FindIndex (t => t.fingerId == finger);
+			var position = phase == TouchPhase.Ended && index >= 0 ? Input.fingers [index].position : new Vector2 (x, y);
+			var touch = new Touch { phase = phase, position = position, fingerId = finger };
+			if (index >= 0)
+				Input.fingers [index] = touch;
+			else
+				Input.fingers.Add (touch);
 		}
 
 		// Empties PlayerPrefs and keeps them in memory only from then on, as the tests do.

@@ -59,6 +59,21 @@ public class ControlTests : Play {
 	}
 
 	[Fact]
+	public void TheTouchJoystickKeepsToItsOwnFingerWhileAnotherComesAndGoes () {
+		Host.Touch (TouchPhase.Began, 900, 400);
+		Host.Touch (TouchPhase.Began, 192, 216, 1);
+		Host.Step ();
+		Host.Touch (TouchPhase.Moved, 192, 252, 1);
+		Host.Touch (TouchPhase.Ended);
+		Wait (1);
+		Assert.Equal ("Trot", Clip ("ArabianHorse"));
+		Host.Touch (TouchPhase.Began, 900, 400);
+		Host.Touch (TouchPhase.Ended, finger: 1);
+		Wait (0.1);
+		Assert.Equal ("Idlle", Clip ("ArabianHorse"));
+	}
+
+	[Fact]
 	public void OnAPhoneTheMouseJoystickTakesTheTouch () {
 		Host.Platform (RuntimePlatform.Android);
 		Host.Touch (TouchPhase.Began, 192, 252);
