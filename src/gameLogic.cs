@@ -578,10 +578,9 @@ public class gameLogic : MonoBehaviour {
 			StaticVariables.quest [1] = 0;
 		}
 		int refValue =PlayerPrefs.GetInt ("health_level");
-		// Writes temp-1 but tests the value read before the write, so the floor of 1 applies only
-		// if stored health was already 0 or below.
+		// Writes temp-1, then keeps the stored health at a floor of 1.
 		PlayerPrefs.SetInt ("health_level", temp - 1);
-		if (refValue <= 0) {
+		if (PlayerPrefs.GetInt ("health_level") <= 0) {
 			PlayerPrefs.SetInt ("health_level", 1);
 		}
 	}
