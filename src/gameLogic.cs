@@ -577,7 +577,6 @@ public class gameLogic : MonoBehaviour {
 		if (StaticVariables.quest [1] == 2) {
 			StaticVariables.quest [1] = 0;
 		}
-		int refValue =PlayerPrefs.GetInt ("health_level");
 		// Writes temp-1, then keeps the stored health at a floor of 1.
 		PlayerPrefs.SetInt ("health_level", temp - 1);
 		if (PlayerPrefs.GetInt ("health_level") <= 0) {
