@@ -279,9 +279,8 @@ public class joystickmouse : MonoBehaviour {
 
     public void moveHorseWithRotation()
     {
-        // A horizontal offset of 0.05 yields 1.5 degrees per frame, which depends on frame rate
-        // and not on deltaTime.
-        player.Rotate(player.up * joyDelta.z * 30);
+        // A horizontal offset of 0.05 yields 1.5 degrees per sixtieth of a second, scaled by deltaTime.
+        player.Rotate(player.up * joyDelta.z * 30 * 60 * Time.deltaTime);
 
         if (isMovingBackWard)
         {
