@@ -57,15 +57,14 @@ public class gameLogic : MonoBehaviour {
 	public bool raceblocker;
 	public bool timerrevert;
 	public bool questblocker;
-	private int temp;
-	private int timer;
+	private int healthLevel;
+	private int hour;
 	public Transform horse;
 	public Transform lion;
 	private Vector3 previouspos;
 
 	public Vector3 User = Vector3.forward;
 	public Vector3 User2 = Vector3.forward;
-	private float xy = 497.6f;
 	public GameObject joystick;
 	public GameObject speedbtn;
 	public GameObject jumpbtn;
@@ -73,7 +72,7 @@ public class gameLogic : MonoBehaviour {
 	public GameObject pauseobj;
 	public bool racetrack;
 	public bool breaktime;
-	private int jugar;
+	private int runCount;
 
 
 	// Use this for initialization
@@ -91,9 +90,9 @@ public class gameLogic : MonoBehaviour {
 				}
 		}
 		Debug.Log ("time " + System.DateTime.Now.Hour);
-		timer =System.DateTime.Now.Hour;
+		hour =System.DateTime.Now.Hour;
 		// Hours 13 to 23 show the moon; hours 0 to 12, midnight included, show the sun.
-		if (timer > 12) {
+		if (hour > 12) {
 			moon.SetActive (true);
 			sun.SetActive (false);
 		} else {
@@ -110,13 +109,13 @@ public class gameLogic : MonoBehaviour {
 			eatSlider = GameObject.Find ("food").GetComponent<Slider> ();
 			drinkSilder = GameObject.Find ("water").GetComponent<Slider> ();
 		}
-		temp = PlayerPrefs.GetInt ("health_level");
+		healthLevel = PlayerPrefs.GetInt ("health_level");
 		// The stored health level is raised to at least 10 at scene start; a missing key reads as
 		// 0 and so also becomes 10.
-		if (temp <= 10) {
+		if (healthLevel <= 10) {
 			PlayerPrefs.SetInt ("health_level", 10);
 		} else {
-			PlayerPrefs.SetInt ("health_level", temp);
+			PlayerPrefs.SetInt ("health_level", healthLevel);
 		}
 		game_time = 20f;
 		for (int i = 0; i < allthings.GetLength (0); i++) {
@@ -180,13 +179,13 @@ public class gameLogic : MonoBehaviour {
 		raceblocker = false;
 
 		dummylion.SetActive (true);
-		// jugar counts the runs; endlevel is shown only on the first, and loadingResumeExtended
+		// runCount counts the runs; endlevel is shown only on the first, and loadingResumeExtended
 		// resets the count to 0 once it goes above 1.
-		if(jugar==0)
+		if(runCount==0)
 		{
 			endlevel.SetActive (true);
 		}
-		jugar++;
+		runCount++;
 		player.GetComponent<horsemain> ().infiniterun ();
 	}
 
@@ -269,8 +268,8 @@ public class gameLogic : MonoBehaviour {
 
 	IEnumerator loadingResumeExtended(){
 		yield return new WaitForSeconds (2f);
-		if (jugar > 1) {
-			jugar = 0;
+		if (runCount > 1) {
+			runCount = 0;
 		}
 		Debug.Log ("sam sample");
 		loading2.SetActive (true);
@@ -315,9 +314,9 @@ public class gameLogic : MonoBehaviour {
 
 		// Health is read back from PlayerPrefs each frame so the label shows changes made by
 		// setValues, decreaseValue and other scripts.
-		temp = PlayerPrefs.GetInt ("health_level");
-		PlayerPrefs.SetInt ("health_level",temp);
-		level.text = "" + temp;
+		healthLevel = PlayerPrefs.GetInt ("health_level");
+		PlayerPrefs.SetInt ("health_level",healthLevel);
+		level.text = "" + healthLevel;
 		game_time -= Time.deltaTime;
 		time.text = "0 : " + (int)game_time;
 		if (canvs.activeSelf) {
@@ -539,9 +538,9 @@ public class gameLogic : MonoBehaviour {
 
 	public void setValues(){
 		Debug.Log ("in drinking");
-		// Uses temp as last read in Update, not a fresh read, so drinking gives +2 on top of the
-		// value shown. For example, 14 becomes 16.
-		PlayerPrefs.SetInt ("health_level", temp + 2);
+		// Uses healthLevel as last read in Update, not a fresh read, so drinking gives +2 on top of
+		// the value shown. For example, 14 becomes 16.
+		PlayerPrefs.SetInt ("health_level", healthLevel + 2);
 		StaticVariables.waterdone = false;
 		value = 8;
 		okwater = false;
@@ -558,7 +557,7 @@ public class gameLogic : MonoBehaviour {
 	}
 	public void setValueseating(){
 		Debug.Log ("in eating");
-		PlayerPrefs.SetInt ("health_level", temp + 2);
+		PlayerPrefs.SetInt ("health_level", healthLevel + 2);
 		StaticVariables.eatingdone = false;
 		value = 8;
 		okgrass = false;
@@ -577,8 +576,8 @@ public class gameLogic : MonoBehaviour {
 		if (StaticVariables.quest [1] == 2) {
 			StaticVariables.quest [1] = 0;
 		}
-		// Writes temp-1, then keeps the stored health at a floor of 1.
-		PlayerPrefs.SetInt ("health_level", temp - 1);
+		// Writes healthLevel-1, then keeps the stored health at a floor of 1.
+		PlayerPrefs.SetInt ("health_level", healthLevel - 1);
 		if (PlayerPrefs.GetInt ("health_level") <= 0) {
 			PlayerPrefs.SetInt ("health_level", 1);
 		}
@@ -652,15 +651,15 @@ public class gameLogic : MonoBehaviour {
 		// Draws 0 to 3 (upper bound exclusive); a draw of 2 becomes 1, so value ends up 0, 1 or 3
 		// and the lion quest comes up twice as often as the others. The race quest (value 2) and
 		// value 4 are never chosen here.
-		int temp = UnityEngine.Random.Range (0, 4);
-		if (temp == 2) {
-			temp--;
-			value = temp;
+		int draw = UnityEngine.Random.Range (0, 4);
+		if (draw == 2) {
+			draw--;
+			value = draw;
 		} else {
-			value = temp;
+			value = draw;
 		}
 		check = true;
-		Debug.Log (temp);
+		Debug.Log (draw);
 	}
 
 	public void pausebtn(){
