@@ -8,7 +8,7 @@ using System.Collections;
 /// </summary>
 public class horsemain : MonoBehaviour  {
 
-	AnimationState horsegollap ;
+	AnimationState horsegallop ;
 	public Vector3 jump = new Vector3(0.0f, 300.0f, 0.0f);
 	public Vector3 User = Vector3.forward;
 	/// <summary>
@@ -93,12 +93,10 @@ public class horsemain : MonoBehaviour  {
 		controller = transform.GetComponent<CharacterController>();
 
 
-		horsegollap = GetComponent<Animation>() ["Gallop"];
+		horsegallop = GetComponent<Animation>() ["Gallop"];
 
-		horsegollap.speed=1;
+		horsegallop.speed=1;
 
-
-		Rigidbody s = GetComponent<Rigidbody>() as Rigidbody;
 	}
 
 	public	void EatButtonClickListener(GameObject Sender)
@@ -218,11 +216,11 @@ public class horsemain : MonoBehaviour  {
 				}
 
 				if (infiniterunstart && Input.GetKey (KeyCode.LeftArrow)) {
-					transform.position += Vector3.left * 1 * Time.deltaTime;
+					transform.position += Vector3.left * Time.deltaTime;
 				}
 
 				if (infiniterunstart && Input.GetKey (KeyCode.RightArrow)) {
-					transform.position += Vector3.right * 1 * Time.deltaTime;
+					transform.position += Vector3.right * Time.deltaTime;
 				}
 
 				if (Input.GetKeyDown (KeyCode.Z)) {
@@ -300,14 +298,14 @@ public class horsemain : MonoBehaviour  {
 			gameObject.GetComponent<Animation> ().Play ("Idle02");
 			GameObject.Find ("code").GetComponent<gameLogic> ().SendMessage ("loadingResume2");
 			StaticVariables.stopwalking = false;
-			int val = PlayerPrefs.GetInt ("health_level");
-			PlayerPrefs.SetInt ("health_level", val + 1);
+			int health = PlayerPrefs.GetInt ("health_level");
+			PlayerPrefs.SetInt ("health_level", health + 1);
 		}
 		if (other.gameObject.tag == "coincollection") {
 			coincheck = other.gameObject;
 			mAudioScript.playMusic (11);
-			int val = PlayerPrefs.GetInt ("health_level");
-			PlayerPrefs.SetInt ("health_level", val + 1);
+			int health = PlayerPrefs.GetInt ("health_level");
+			PlayerPrefs.SetInt ("health_level", health + 1);
 			StartCoroutine (coinhide ());
 		}
 
@@ -386,7 +384,6 @@ public class horsemain : MonoBehaviour  {
 	}
 	public void beforeRaceCam ()
 	{
-		raceCamera.SetActive(true);
 		raceCamera.SetActive(true);
 	}
 	/// <summary>
@@ -551,7 +548,6 @@ cmotor.enabled=true;
 	}
 	public void OnTriggerStay(Collider other) {
 		if (other.gameObject.tag == "raceend2") {
-			StaticVariables.RaceID = StaticVariables.RaceID;
 			StaticVariables.ourracedone = true;
 		}
 	}
