@@ -30,7 +30,7 @@ public class hurdelscript : MonoBehaviour
 	{
 		// The reset runs every three seconds whether or not the hurdle was hit; velocities are
 		// zeroed too, so a falling hurdle doesn't keep moving after it is snapped back.
-		delayTime -= 1 * Time.deltaTime;
+		delayTime -= Time.deltaTime;
 		if (delayTime <= 0)
 		{
 			mHurdle.position = orignalPosition;

@@ -22,10 +22,10 @@ public class justforRacing : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        float distace = Vector3.Distance(opphorse.transform.position, this.gameObject.transform.position);
+        float distance = Vector3.Distance(opphorse.transform.position, this.gameObject.transform.position);
         // Between 1 and 15 units the offer opens once. distaceblocker keeps it from reopening
         // until the player goes beyond 15.
-        if (distace < 15 && distace > 1 && !distaceblocker)
+        if (distance < 15 && distance > 1 && !distaceblocker)
         {
             distaceblocker = true;
             raceblocker.SetActive(true);
@@ -33,7 +33,7 @@ public class justforRacing : MonoBehaviour {
             // The accept button shows from 50 energy and hides below it, since accepting costs 50.
             raceokbtn.SetActive(level1 >= 50);
         }
-        if (distace > 15)
+        if (distance > 15)
         {
             raceblocker.SetActive(false);
             distaceblocker = false;
