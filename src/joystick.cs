@@ -54,7 +54,6 @@ public class joystick : MonoBehaviour
 
 
 	// Use this for initialization
-	CharacterController controller1 ;
 	void Start () 
 	{
 		mAudioScript = GameObject.Find ("HudCamera").GetComponent<AudioScript> ();
@@ -62,14 +61,10 @@ public class joystick : MonoBehaviour
 		
 		joystickOrigionalpos = transform.position;
 
-		controller1 = player.transform.GetComponent<CharacterController>();
-
 		controller = player.gameObject.GetComponent<CharacterController>();
 
 		AnimationClipsIdle = new string[4] {"Idlle", "Idlle", "Idlle", "Idlle"};
 		AnimationClipsWalk = new string[4] {"Trot", "Gallop","WalkBack","Jump"};
-
-		controller = player.GetComponent<CharacterController>();
 	}
 
 	void FixedUpdate ()
@@ -125,7 +120,7 @@ public class joystick : MonoBehaviour
 					touchToWatch = i;
 			// Any x on the screen passes this check, so the else branch runs only once the
 			// watched finger is gone.
-			if (touchToWatch >= 0 && Input.GetTouch (0).position.x < Screen.width / 1)
+			if (touchToWatch >= 0 && Input.GetTouch (0).position.x < Screen.width)
 			{
 				joyTrans.position = moveJoyStick ();
 				
@@ -273,7 +268,7 @@ public class joystick : MonoBehaviour
 	{
 		speed = 5;
 
-		controller1.center = new Vector3(0f,2f,0f);
+		controller.center = new Vector3(0f,2f,0f);
 
 		
 		
@@ -291,7 +286,7 @@ public class joystick : MonoBehaviour
 	{
 		
 		yield return new WaitForSeconds(player.GetComponent<Animation> ()["Jump"].length);
-		controller1.center = new Vector3(0f,1f,0f);
+		controller.center = new Vector3(0f,1f,0f);
 		
 		player.transform.GetComponent<CharacterMotor> ().inputJump = false;
 		player.GetComponent<horsemain>().isJump = false;
@@ -300,13 +295,13 @@ public class joystick : MonoBehaviour
 		
 	}
 
-	public void runWalkAnim(int animIndexX)
+	public void runWalkAnim(int clipIndex)
 	{
-		if (animIndexX == 1) {
+		if (clipIndex == 1) {
 			player.GetComponent<Animation> () ["Gallop"].speed = 1.0f;
 		}
 
-		player.GetComponent<Animation>().Play(AnimationClipsWalk[animIndexX]);
+		player.GetComponent<Animation>().Play(AnimationClipsWalk[clipIndex]);
 	}
 	
 	public void moveHorseWithRotation()
@@ -316,17 +311,8 @@ public class joystick : MonoBehaviour
 		// offset turns the horse 1.5 degrees per step.
 		player.Rotate(player.up * joyDelta.z * 30);
 
-		if (isMovingBackWard) {
-
-			// Both branches move forward; when going backward, the negative speed (-0.5) reverses
-			// the direction.
-			controller.Move (player.TransformDirection (Vector3.forward * Time.deltaTime * playerSpeed *speed ));
-		
-		} else {
-
-			controller.Move (player.TransformDirection (Vector3.forward * Time.deltaTime * playerSpeed *speed ));
-		
-		}
+		// Going backward, the negative speed (-0.5) reverses the forward move.
+		controller.Move (player.TransformDirection (Vector3.forward * Time.deltaTime * playerSpeed *speed ));
 
 	}
 }

@@ -30,8 +30,6 @@ public class joystickmouse : MonoBehaviour {
         AnimationClipsIdle = new string[] { "Idlle", "Idlle", "Idlle", "Idlle" };
         // Indexes used by runWalkAnim are 0 trot, 1 gallop, 2 walk back and 3 jump.
         AnimationClipsWalk = new string[] { "Trot", "Gallop", "WalkBack", "Jump" };
-        // Assigns the same controller as above, this time through the Transform.
-        controller = player.GetComponent<CharacterController>();
     }
    
     private Vector3 joystickOrigionalpos, joyDelta;
@@ -118,17 +116,17 @@ public class joystickmouse : MonoBehaviour {
     /// <returns>Vector3 position of JoyStic</returns>
     Vector3 moveJoyStick()
     {
-        float tempX = Input.mousePosition.x / Screen.width;
-        float tempY = Input.mousePosition.y / Screen.height;
+        float joyPosX = Input.mousePosition.x / Screen.width;
+        float joyPosY = Input.mousePosition.y / Screen.height;
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            tempX = TouchPosition.x / Screen.width;
-            tempY = TouchPosition.y / Screen.height;
+            joyPosX = TouchPosition.x / Screen.width;
+            joyPosY = TouchPosition.y / Screen.height;
         }
         // The offset is capped at maxJoyDelta. With the default 0.05, a pointer 0.2 to the right
         // of the origin places the stick at origin.x + 0.05.
-        Vector3 position = Vector3.ClampMagnitude(new Vector3(tempX - joystickOrigionalpos.x,
-            tempY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
+        Vector3 position = Vector3.ClampMagnitude(new Vector3(joyPosX - joystickOrigionalpos.x,
+            joyPosY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
         // Horizontal stick offset becomes joyDelta.z, which moveHorseWithRotation uses as the turn
         // rate. Vertical offset is stored negated in x.
         joyDelta = new Vector3(-1*(position.y - joystickOrigionalpos.y), 0, position.x - joystickOrigionalpos.x);
@@ -257,11 +255,11 @@ public class joystickmouse : MonoBehaviour {
     /// <summary>
     /// Runs the walk animation.
     /// </summary>
-    /// <param name="animIndexX">Index of the animation.</param>
-    public void runWalkAnim(int animIndexX)
+    /// <param name="clipIndex">Index of the animation.</param>
+    public void runWalkAnim(int clipIndex)
     {
         // Resets the gallop playback rate to normal before gallop plays.
-        if (animIndexX == 1)
+        if (clipIndex == 1)
         {
             player.GetComponent<Animation>()["Gallop"].speed = 1f;
         }
@@ -270,7 +268,7 @@ public class joystickmouse : MonoBehaviour {
         // animation is not cut off.
         if (!StaticVariables.isHorseAnimatingJumporRearUp)
             {
-            player.GetComponent<Animation>().Play(AnimationClipsWalk[animIndexX]);
+            player.GetComponent<Animation>().Play(AnimationClipsWalk[clipIndex]);
         }
 
     }
@@ -282,17 +280,8 @@ public class joystickmouse : MonoBehaviour {
         // A horizontal offset of 0.05 yields 1.5 degrees per sixtieth of a second, scaled by deltaTime.
         player.Rotate(player.up * joyDelta.z * 30 * 60 * Time.deltaTime);
 
-        if (isMovingBackWard)
-        {
-            // Both branches move forward. Backing up comes only from speed being negative (-0.5).
-            controller.Move(player.TransformDirection(Vector3.forward * Time.deltaTime * playerSpeed * speed));
-
-        }
-        else
-        {
-            controller.Move(player.TransformDirection(Vector3.forward * Time.deltaTime * playerSpeed * speed));
-
-        }
+        // Backing up comes only from speed being negative (-0.5).
+        controller.Move(player.TransformDirection(Vector3.forward * Time.deltaTime * playerSpeed * speed));
     }
 
 
