@@ -163,11 +163,7 @@ public class jumpcode : MonoBehaviour {
 		// Throws if eatbtn is unassigned. A full meter or a hidden button resets the meter to 0
 		// and stops eating.
 		if (check || !eatbtn.activeSelf ) {
-			if (slider.value >= 1f) {
-				 slider.value = 0f;
-			} else {
-				 slider.value = 0f;
-			}
+			slider.value = 0f;
 				
 			eating = false;
 			check = false;
