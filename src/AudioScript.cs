@@ -99,15 +99,15 @@ public class AudioScript : MonoBehaviour {
     /// <summary>
     /// Controls all the sounds played in the game
     /// </summary>
-    /// <param name="animation">index of the sound to be played</param>
+    /// <param name="sound">index of the sound to be played</param>
     /// 
     ///     = 100       Running Sound
 
-    public void playMusic(int animation)
+    public void playMusic(int sound)
     {
         // Code -100 stops the running loop regardless of the sound setting. The code is not listed
         // below, so it falls through with no effect.
-        if (animation == -100)
+        if (sound == -100)
         {
             runningLion.volume = 0f;
             runningLion.loop = false;
@@ -117,79 +117,79 @@ public class AudioScript : MonoBehaviour {
             {
                 // Codes that check isPlaying do not restart a clip already playing. Codes 2, -1,
                 // 111-141 and 500-502 restart it every call.
-                if (animation == 0)
+                if (sound == 0)
                 {
                     if (!tigerAttackSource.isPlaying)
                         tigerAttackSource.Play();
                 }
-                else if (animation == 1)
+                else if (sound == 1)
                 {
                     if (!CrocodileAttackSource.isPlaying)
                         CrocodileAttackSource.Play();
                 }
-                else if (animation == 3)
+                else if (sound == 3)
                 {
                     if (!LevelCompleteSource.isPlaying)
                         LevelCompleteSource.Play();
                 }
-                else if (animation == 4)
+                else if (sound == 4)
                 {
                     // Code 4, used for jumps, plays the LevelFail clip.
                     if (!LevelFailSource.isPlaying)
                         LevelFailSource.Play();
                 }
-                else if (animation == 2)
+                else if (sound == 2)
                 {
                     eatingSource.Play();
                 }
-                else if (animation == -1)
+                else if (sound == -1)
                 {
                     bgMusicAudioSource.Play();
                 }
-                else if (animation == 111)
+                else if (sound == 111)
                 {
                     tigerAttackSource.Play();
                 }
-                else if (animation == 121)
+                else if (sound == 121)
                 {
                     elephentroarSource.Play();
                 }
-                else if (animation == 131)
+                else if (sound == 131)
                 {
                     wolfSource.Play();
                 }
-                else if (animation == 141)
+                else if (sound == 141)
                 {
                     horseSource.Play();
                 }
-                else if (animation == 500)
+                else if (sound == 500)
                 {
 
                     zebraSource.Play();
                 }
-            else if (animation == 501)
+            else if (sound == 501)
             {
                 wolfSource.Play();
             }
-            else if (animation == 502)
+            else if (sound == 502)
             {
                 horseSource.Play();
             }
-            else if (animation == 5)
+            else if (sound == 5)
                 {
                     if (!(tigerDeathSource.isPlaying))
                     {
                         tigerDeathSource.Play();
                     }
                 }
-                else if (animation == 6)
+                else if (sound == 6)
                 {
                     if (!(smallAttackSource.isPlaying))
                     {
                         smallAttackSource.Play();
                     }
                 }
-                else if (animation == 7)
+                else if (sound == 7)
                 {
                     // Called every frame while walking or galloping. The isPlaying check keeps the
                     // footstep from restarting each frame.
@@ -198,28 +198,28 @@ public class AudioScript : MonoBehaviour {
                         runSource.Play();
                     }
                 }
-                else if (animation == 8)
+                else if (sound == 8)
                 {
                     if (!(waterSplashSource.isPlaying))
                     {
                         waterSplashSource.Play();
                     }
                 }
-                else if (animation == 9)
+                else if (sound == 9)
                 {
                     if (!(crashSource.isPlaying))
                     {
                         crashSource.Play();
                     }
                 }
-                else if (animation == 11)
+                else if (sound == 11)
                 {
                     if (!(HowlingSource.isPlaying))
                     {
                         HowlingSource.Play();
                     }
                 }
-                else if (animation == 12)
+                else if (sound == 12)
                 {
                     if (!(DeathSource.isPlaying))
                     {
@@ -227,14 +227,14 @@ public class AudioScript : MonoBehaviour {
                     }
                 }
 
-                else if (animation == 13)
+                else if (sound == 13)
                 {
                     if (!(ElephantSource.isPlaying))
                     {
                         ElephantSource.Play();
                     }
                 }
-                else if (animation == 100)
+                else if (sound == 100)
                 {
                     if (!runningLion.isPlaying)
                     {
@@ -247,7 +247,7 @@ public class AudioScript : MonoBehaviour {
             else
             {
                 // Background music can be stopped with -2 only while sounds are disabled.
-                if (animation == -2)
+                if (sound == -2)
                 {
                     print("stop bg music");
                     bgMusicAudioSource.Stop();
